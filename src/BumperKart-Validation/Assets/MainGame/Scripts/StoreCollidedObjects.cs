@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class StoreCollidedObjects : MonoBehaviour 
+{
+    void Start()
+    {
+        Live = false;
+        CollidedPlayers = new List<CollidedPlayer>(4);
+    }
+
+    void OnTriggerEnter(Collider collider_)
+    {
+        PlayerStateManager SCO = collider_.GetComponent<PlayerStateManager>();
+        if (SCO != null)
+        {
+            //iterate through collided players to see if incoming player hasn't been added
+            foreach (CollidedPlayer player_ in CollidedPlayers)
+            {
+                if(SCO.GetPlayerNumber() == player_.PlayerNumber)
+                {
+                    return;
+                }
+            }
+            //if we make it to here then we know we need to add this player to the list
+            CollidedPlayers.Add(new CollidedPlayer(SCO.GetPlayerNumber(), (SCO.rigidbody)));
+        }        
+    } 
+    
+	public List<CollidedPlayer> CollidedPlayers;
+	public bool Live;
+}
+
+public class CollidedPlayer //additional container
+{
+    public int PlayerNumber;
+    public Rigidbody PlayerRigidbody;
+    public bool BlownUp;
+    public CollidedPlayer(int playerNumber_, Rigidbody playerRigidbody_)
+    {
+        PlayerNumber = playerNumber_;
+        PlayerRigidbody = playerRigidbody_;
+    }
+}

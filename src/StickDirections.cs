@@ -1,0 +1,1 @@
+public enum StickDirections { Up, Down, Left, Right, None}

@@ -1,0 +1,1 @@
+public enum TeamColors {Red=2,Blue=1};

@@ -1,0 +1,1 @@
+public enum UIAlign {Straight, Randomized, Alternating};
