@@ -127,7 +127,7 @@ public class PauseMenu : MonoBehaviour
 		TextLeftOriginalSize = TextLeft.GetComponent<Text>().fontSize;
 		TextRightOriginalSize = TextRight.GetComponent<Text>().fontSize;
 
-		playerStats = Constants.MustGetComponent<PlayerStats>(LevelSettings);
+		playerStats = Constants.MustGetComponent<PlayerStats>(LevelSettings) as PlayerStats;
 		 
 		//sound options reference
 		soundoptions = GameObject.FindGameObjectWithTag ("SoundOptions").GetComponent<SoundOptions> ();
@@ -1082,7 +1082,7 @@ public class PauseMenu : MonoBehaviour
 		iTimer = 0;
 		iSelectionIndex = 0;
 
-		playerStats = Constants.MustGetComponent<PlayerStats>(LevelSettings);
+		playerStats = Constants.MustGetComponent<PlayerStats>(LevelSettings) as PlayerStats;
 		playerStats.UIVisible = false;
 	}
 	
@@ -1132,7 +1132,7 @@ public class PauseMenu : MonoBehaviour
 		
 		HowToPlayScreen.GetComponent<Image>().enabled = false;
 
-		playerStats = Constants.MustGetComponent<PlayerStats>(LevelSettings);
+		playerStats = Constants.MustGetComponent<PlayerStats>(LevelSettings) as PlayerStats;
 		playerStats.UIVisible = true;
 	}
 	

@@ -1,12 +1,6 @@
 using UnityEngine;
 
 
-public enum RotateBehavior
-{
-	Continuous,
-	Unlimited
-}
-
 public class RotateObject : MonoBehaviour 
 {
 	public bool RotationActive = false;

@@ -143,3 +143,18 @@ public class ResultsTable : MonoBehaviour {
         Destroy(GameObject.Find("PostMatchReport"));
     }
 }
+
+// Holds the scores of the match just won, from the arena into the EndScreen
+public class PostMatchReportObject : MonoBehaviour {
+
+    public PlayerScoreInfo[] Players;
+
+    void Awake () {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void SaveScore(PlayerScoreInfo p1_, PlayerScoreInfo p2_, PlayerScoreInfo p3_, PlayerScoreInfo p4_)
+    {
+        Players = new PlayerScoreInfo[] { p1_, p2_, p3_, p4_ };
+    }
+}

@@ -38,7 +38,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySound(Sounds sound_, SoundType soundType_, bool looping_ = false, float volume_ = -1)
     {
-        if (sound_ == Sounds.NotSet)
+        if (sound_ == Sounds.NoSound)
             return;
 
         foreach(SoundEmitter emitter in PausedEmitters)

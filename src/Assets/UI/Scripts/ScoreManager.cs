@@ -154,7 +154,7 @@ public class ScoreManager : MonoBehaviour {
     protected IEnumerator WinBehavior(int Winner_) {
 
         // Prevent pausing and stop playing clock
-        Constants.MustGetComponent<PauseMenu>(Constants.MustFindObject("PauseMenu")).CanPause = false;
+        (Constants.MustGetComponent<PauseMenu>(Constants.MustFindObject("PauseMenu")) as PauseMenu).CanPause = false;
         StopCoroutine("UpdateRoundTimer");
 
         // Destroy timer
@@ -320,7 +320,7 @@ public class ScoreManager : MonoBehaviour {
     // Externally called to restart clock and pausing mechanism
     public virtual void StartRound() {
         Timer = (int)PlayerStats_.RoundLength;
-        Constants.MustGetComponent<PauseMenu>(Constants.MustFindObject("PauseMenu")).CanPause = true;
+        (Constants.MustGetComponent<PauseMenu>(Constants.MustFindObject("PauseMenu")) as PauseMenu).CanPause = true;
         StartCoroutine("UpdateRoundTimer");
     }
 
@@ -341,6 +341,7 @@ public class ScoreManager : MonoBehaviour {
         SplitScreenCanvas.enabled = shouldShow;
         PlayerStats_.UIVisible = shouldShow;
         CameraController.bDrawGUI = shouldShow;
+        UIManager.bDrawGUI = shouldShow && !HasTeams;
     }
 
     // Helper to set the text of the Timer for each half

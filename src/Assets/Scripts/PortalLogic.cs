@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class PortalLogic : MonoBehaviour    // Marks a portal: bouncy balls and goo pass through it
+{
+}

@@ -1,0 +1,1 @@
+public enum PadNumber { One = 1, Two, Three, Four }
