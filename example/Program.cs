@@ -6,6 +6,7 @@ using UnityEngine.UI;
 // dotnet run --project example -- [--seed N] SCENE < script.txt
 // One frame per line: the keys, buttons and axis=value pairs held; "*N" at the end repeats it N times;
 // an empty line is a frame with nothing held; "show" prints the state; "load NAME" loads a level; "#" starts a comment.
+System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 int a = 0;
 if (args.Length > 1 && args[0] == "--seed")
 {
@@ -20,7 +21,7 @@ while (!Host.Quit && (line = Console.ReadLine()) != null)
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	if (line.StartsWith("#"))
 		continue;
-	if (line.Trim() == "show")
+	if (words.Length == 1 && words[0] == "show")
 	{
 		Show();
 		continue;
@@ -39,6 +40,8 @@ while (!Host.Quit && (line = Console.ReadLine()) != null)
 	Host.Hold(words);
 	Host.Frame(n);
 }
+if (Host.Quit)
+	Console.WriteLine("Application.Quit");
 
 static void Show()
 {

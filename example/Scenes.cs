@@ -27,7 +27,7 @@ public static class Scenes
 			case "SlotMachine": SlotMachine(); break;
 			case "EndScreen": EndScreen(); break;
 			case "Podium": Podium(); break;
-			default: Arena(); break;
+			case "Gartatia_Level1": case "Gartatia_Level3": case "Gartatia_Level4": Arena(); break;
 		}
 	}
 
@@ -42,9 +42,9 @@ public static class Scenes
 		return g;
 	}
 
-	static TextMesh Label(string name, GameObject parent = null, string text = "", float y = 0)
+	static TextMesh Label(string name, GameObject parent = null, string text = "")
 	{
-		TextMesh t = Go(name, parent, null, 0, y).AddComponent<TextMesh>();
+		TextMesh t = Go(name, parent).AddComponent<TextMesh>();
 		t.text = text;
 		return t;
 	}
@@ -57,6 +57,11 @@ public static class Scenes
 	static Texture2D Texture(string name)
 	{
 		return new Texture2D(64, 64) { name = name };
+	}
+
+	static Texture2D[] Textures(string name)
+	{
+		return Enumerable.Range(1, 4).Select(i => Texture(name + i)).ToArray();
 	}
 
 	static List<Sprite> Sprites(string name)
@@ -198,7 +203,7 @@ public static class Scenes
 		return names.Select((n, i) => new I { Name = n, type = (T)Enum.ToObject(typeof(T), i + 1), sprite = new Sprite(n) }).ToList();
 	}
 
-	// Results of the round, then on to the next round's slot machine
+	// Results of the round, then on to the next round's slot machine, or to the podium once the match is won
 	static void EndScreen()
 	{
 		SoundManager();
@@ -213,7 +218,8 @@ public static class Scenes
 		results.LosingPlayerStandingIcons = Sprites("Losing");
 		TimedLevelChange change = results.gameObject.AddComponent<TimedLevelChange>();
 		change.TimeUntilLevelLoad = 10;
-		change.LevelToLoad = "SlotMachine";
+		GameObject rounds = GameObject.Find("RoundManager");
+		change.LevelToLoad = rounds && rounds.GetComponent<RoundManager>().Winner != null ? "Podium" : "SlotMachine";
 	}
 
 	static TableEntry Entry(int player)
@@ -243,17 +249,18 @@ public static class Scenes
 		Go("BackToMainMenu").AddComponent<BackToMainMenu>();
 	}
 
-	// Gartatia_Level1, 3 and 4: a walled floor, the four players facing +z, the match managers and their UI
+	// Gartatia_Level1, 3 and 4: a walled floor, the four players facing +z (1 behind 2, 3 behind 4), spawn points ahead of
+	// player 1, the match managers and their UI
 	static void Arena()
 	{
 		SoundManager();
 		Go("BackgroundMusic").AddComponent<BackgroundMusic>();
 		GameObject level = Go("Level");
 		Go("Ground", level, "Ground", 0, -0.5f).AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
-		Go("WallNorth", level, "Wall", 0, 5, 20.5f).AddComponent<BoxCollider>().size = new Vector3(42, 10, 1);
-		Go("WallSouth", level, "Wall", 0, 5, -20.5f).AddComponent<BoxCollider>().size = new Vector3(42, 10, 1);
-		Go("WallEast", level, "Wall", 20.5f, 5).AddComponent<BoxCollider>().size = new Vector3(1, 10, 40);
-		Go("WallWest", level, "Wall", -20.5f, 5).AddComponent<BoxCollider>().size = new Vector3(1, 10, 40);
+		Go("WallNorth", level, "Wall", 0, 4.5f, 20.5f).AddComponent<BoxCollider>().size = new Vector3(42, 11, 1);
+		Go("WallSouth", level, "Wall", 0, 4.5f, -20.5f).AddComponent<BoxCollider>().size = new Vector3(42, 11, 1);
+		Go("WallEast", level, "Wall", 20.5f, 4.5f).AddComponent<BoxCollider>().size = new Vector3(1, 11, 40);
+		Go("WallWest", level, "Wall", -20.5f, 4.5f).AddComponent<BoxCollider>().size = new Vector3(1, 11, 40);
 
 		GameObject settings = Go("LevelSettings");
 		settings.AddComponent<GlobalVariables>();
@@ -262,7 +269,7 @@ public static class Scenes
 		settings.AddComponent<ScoreManager>();
 		settings.AddComponent<LevelStats>().UniversalStartingInventory = Enumerable.Repeat(BallTypes.Regular, 4).ToList();
 		PlayerStats stats = settings.AddComponent<PlayerStats>();
-		stats.Crosshairs = Enumerable.Range(1, 4).Select(i => Texture("Crosshair" + i)).ToArray();
+		stats.Crosshairs = Textures("Crosshair");
 		stats.NoAmmoCrosshair = Texture("NoAmmoCrosshair");
 		stats.CustomLabel = new GUIStyle();
 		stats.BluePlayerMaterials = Enumerable.Range(1, 4).Select(i => new Material("Blue" + i)).ToArray();
@@ -270,9 +277,9 @@ public static class Scenes
 		Pool(settings.AddComponent<ObjectPool>());
 		UIStandingsManager standings = settings.AddComponent<UIStandingsManager>();
 		standings.Background = Texture("StandingsBackground");
-		standings.NeutralPlayerStandingIcons = Enumerable.Range(1, 4).Select(i => Texture("Neutral" + i)).ToList();
-		standings.WinningPlayerStandingIcons = Enumerable.Range(1, 4).Select(i => Texture("Winning" + i)).ToList();
-		standings.LosingPlayerStandingIcons = Enumerable.Range(1, 4).Select(i => Texture("Losing" + i)).ToList();
+		standings.NeutralPlayerStandingIcons = Textures("Neutral").ToList();
+		standings.WinningPlayerStandingIcons = Textures("Winning").ToList();
+		standings.LosingPlayerStandingIcons = Textures("Losing").ToList();
 		standings.customLabel = new GUIStyle();
 
 		GameObject intro = Go("IntroCanvas");
@@ -298,10 +305,9 @@ public static class Scenes
 
 		GameObject spawner = Go("RandomSpawnerObject");
 		spawner.AddComponent<RandomSpawner>();
-		float[][] spawns = { new[] { -3f, 2 }, new[] { -3f, 7 }, new[] { -3f, 12 }, new[] { 10f, -10 }, new[] { -10f, -10 } };
-		foreach (float[] s in spawns)
+		for (int z = 2; z <= 12; z += 5)
 		{
-			GameObject point = Go("SpawnPoint", spawner, null, s[0], 1, s[1]);
+			GameObject point = Go("SpawnPoint", spawner, null, -3, 1, z);
 			point.AddComponent<BoxCollider>().isTrigger = true;
 			point.AddComponent<SpawnPointLogic>().spawnPosition = point.transform.position;
 		}

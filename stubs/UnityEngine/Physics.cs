@@ -41,8 +41,9 @@ namespace UnityEngine
 			}
 		}
 
-		// world centre and half extents (a sphere's are its radius on each axis)
-		internal abstract void Shape(out Vector3 c, out Vector3 h);
+		// world centre and half extents (a sphere's are its radius on each axis), set by Shape()
+		internal Vector3 c, h;
+		internal abstract void Shape();
 
 		internal Vector3 World(Vector3 center) => transform.position + transform.rotation * Vector3.Scale(transform.lossyScale, center);
 	}
@@ -52,7 +53,7 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public Vector3 center;
 
-		internal override void Shape(out Vector3 c, out Vector3 h)
+		internal override void Shape()
 		{
 			Vector3 s = transform.lossyScale;
 			float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
@@ -65,7 +66,7 @@ namespace UnityEngine
 	{
 		public Vector3 size = Vector3.one, center;
 
-		internal override void Shape(out Vector3 c, out Vector3 h)
+		internal override void Shape()
 		{
 			Vector3 s = Vector3.Scale(size, transform.lossyScale) * 0.5f;
 			c = World(center);
@@ -128,17 +129,18 @@ namespace UnityEngine
 		static float A(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 		static Vector3 U(int i, float s) => i == 0 ? new Vector3(s, 0, 0) : i == 1 ? new Vector3(0, s, 0) : new Vector3(0, 0, s);
 
-		// casts a ray (from == null) or the shape of `from` along d; non-trigger colliders of other bodies are hit if entered within best
+		// casts a ray (from == null) or the shape of `from` along d to the nearest non-trigger collider not of its own body, entered within best
 		internal static bool Cast(Collider from, Vector3 o, Vector3 d, ref float best, ref RaycastHit hit)
 		{
 			Vector3 fh = Vector3.zero;
 			Rigidbody skip = null;
-			if (from != null) { from.Shape(out o, out fh); skip = from.attachedRigidbody; }
+			if (from != null) { from.Shape(); o = from.c; fh = from.h; skip = from.attachedRigidbody; }
 			bool found = false;
 			foreach (Collider c in Colliders())
 			{
 				if (c.isTrigger || (skip != null && c.attachedRigidbody == skip)) continue;
-				c.Shape(out Vector3 cc, out Vector3 ch);
+				c.Shape();
+				Vector3 cc = c.c, ch = c.h;
 				float t;
 				Vector3 n;
 				if (c is SphereCollider && (from == null || from is SphereCollider))
@@ -181,8 +183,7 @@ namespace UnityEngine
 		// depth of the overlap of a and b (negative when apart), normal pointing from b to a, and a contact point
 		static float Overlap(Collider a, Collider b, out Vector3 n, out Vector3 p)
 		{
-			a.Shape(out Vector3 ca, out Vector3 ha);
-			b.Shape(out Vector3 cb, out Vector3 hb);
+			Vector3 ca = a.c, ha = a.h, cb = b.c, hb = b.h;
 			if (a is SphereCollider && b is SphereCollider)
 			{
 				Vector3 d = ca - cb;
@@ -237,33 +238,43 @@ namespace UnityEngine
 		internal static void Simulate(float dt)
 		{
 			if (dt <= 0) return;
+			List<Collider> cs = Colliders();
+			List<Rigidbody> bodies = cs.ConvertAll(c => c.attachedRigidbody);
+			cs.ForEach(c => c.Shape());
 			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
 			{
 				Rigidbody r = (Rigidbody)o;
 				if (!r.isKinematic)
 				{
 					r.velocity += (r.force / r.mass + (r.useGravity ? gravity : Vector3.zero)) * dt;
-					r.transform.position += r.velocity * dt;
+					// steps of at most 0.1 so that a body is put back out through the side it came in
+					int n = 1 + (int)(r.velocity.magnitude * dt / 0.1f);
+					for (int k = 0; k < n; k++)
+					{
+						r.transform.position += r.velocity * (dt / n);
+						for (int i = 0; i < cs.Count; i++)
+							if (bodies[i] == r && !cs[i].isTrigger && r.detectCollisions)
+								for (int j = 0; j < cs.Count; j++)
+									if (bodies[j] == null && !cs[j].isTrigger)
+									{
+										cs[i].Shape();
+										float depth = Overlap(cs[i], cs[j], out Vector3 normal, out _);
+										if (depth > 0) PushOut(r, normal, depth);
+									}
+					}
 				}
 				r.force = Vector3.zero;
 			}
-			List<Collider> cs = Colliders();
+			cs.ForEach(c => c.Shape());
 			List<Pair> now = new List<Pair>();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)
 				{
 					Collider a = cs[i], b = cs[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodies[i], rb = bodies[j];
 					if (ra == rb || (ra != null && !ra.detectCollisions) || (rb != null && !rb.detectCollisions)) continue;
-					float depth = Overlap(a, b, out Vector3 n, out Vector3 p);
-					if (depth <= -Skin) continue;
-					bool trigger = a.isTrigger || b.isTrigger;
-					if (!trigger && depth > 0)
-					{
-						if (rb == null && !ra.isKinematic) PushOut(ra, n, depth);
-						else if (ra == null && !rb.isKinematic) PushOut(rb, -n, depth);
-					}
-					now.Add(new Pair { a = a, b = b, trigger = trigger, n = n, p = p });
+					if (Overlap(a, b, out Vector3 n, out Vector3 p) > -Skin)
+						now.Add(new Pair { a = a, b = b, trigger = a.isTrigger || b.isTrigger, n = n, p = p });
 				}
 			List<Pair> prev = pairs;
 			pairs = now;
