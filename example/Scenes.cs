@@ -321,6 +321,7 @@ public static class Scenes
 	static void Player(int number, float x, float z)
 	{
 		GameObject player = Go("Player" + number, null, "Player", x, 1, z);
+		player.layer = 2; // Ignore Raycast: the cameras' rays pass the players
 		player.AddComponent<Rigidbody>();
 		player.AddComponent<BoxCollider>().size = new Vector3(0.5f, 2, 0.5f);
 		GameObject kid = Go("Kid", player);

@@ -10,6 +10,7 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal bool activeSelfField = true, kept;
 		public string tag = "Untagged";
+		public int layer;
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 

@@ -54,7 +54,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map, List<(Component, Component)> pairs)
 		{
-			var copy = new GameObject(source.name + (parent ? "" : "(Clone)")) { tag = source.tag, activeSelfField = source.activeSelfField };
+			var copy = new GameObject(source.name + (parent ? "" : "(Clone)")) { tag = source.tag, layer = source.layer, activeSelfField = source.activeSelfField };
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			copy.transform.parent = parent;

@@ -138,7 +138,8 @@ namespace UnityEngine
 			bool found = false;
 			foreach (Collider c in Colliders())
 			{
-				if (c.isTrigger || (skip != null && c.attachedRigidbody == skip)) continue;
+				// rays pass the layer Ignore Raycast (2)
+				if (c.isTrigger || (skip != null && c.attachedRigidbody == skip) || (from == null && c.gameObject.layer == 2)) continue;
 				c.Shape();
 				Vector3 cc = c.c, ch = c.h;
 				float t;
