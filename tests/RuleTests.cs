@@ -150,6 +150,8 @@ public class RuleTests
 		}
 		rounds.GetRulesUsed().Clear();
 		Assert.Equal(2, Enumerable.Range(0, 20).Select(i => Draw().GetLevelRules()).Distinct().Count());
+		// two players one round from winning: the tie-breaking rules, even where already used
+		rounds.GetRulesUsed().Add(Rules.FreeForAll);
 		rounds.GetAlmostWinners().AddRange(new[] { new RoundPlayerScoreInfo(1), new RoundPlayerScoreInfo(2) });
 		Assert.All(Enumerable.Range(0, 20), i => Assert.Equal(Rules.FreeForAll, Draw().GetLevelRules()));
 	}

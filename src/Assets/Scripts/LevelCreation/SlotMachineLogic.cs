@@ -56,7 +56,7 @@ public class SlotMachineLogic : MonoBehaviour
             do
             {
                 ruleset = RandomRuleset();
-            } while (roundManagerScript.GetRulesUsed().Contains(ruleset));
+            } while (roundManagerScript.GetRulesUsed().Contains(ruleset) && roundManagerScript.GetAlmostWinners().Count < 2);
             do
             {
                 playerMods = RandomPlayerMods();
