@@ -203,7 +203,7 @@ public static class Scenes
 		return names.Select((n, i) => new I { Name = n, type = (T)Enum.ToObject(typeof(T), i + 1), sprite = new Sprite(n) }).ToList();
 	}
 
-	// Results of the round, then on to the next round's slot machine, or to the podium once the match is won
+	// Results of the round, then on to the next round's slot machine
 	static void EndScreen()
 	{
 		SoundManager();
@@ -218,8 +218,7 @@ public static class Scenes
 		results.LosingPlayerStandingIcons = Sprites("Losing");
 		TimedLevelChange change = results.gameObject.AddComponent<TimedLevelChange>();
 		change.TimeUntilLevelLoad = 10;
-		GameObject rounds = GameObject.Find("RoundManager");
-		change.LevelToLoad = rounds && rounds.GetComponent<RoundManager>().Winner != null ? "Podium" : "SlotMachine";
+		change.LevelToLoad = "SlotMachine";
 	}
 
 	static TableEntry Entry(int player)
@@ -266,7 +265,7 @@ public static class Scenes
 		settings.AddComponent<GlobalVariables>();
 		settings.AddComponent<BallEventManager>();
 		settings.AddComponent<DeathManager>();
-		settings.AddComponent<ScoreManager>();
+		settings.AddComponent<FreeForAll_ScoreManager>();
 		settings.AddComponent<LevelStats>().UniversalStartingInventory = Enumerable.Repeat(BallTypes.Regular, 4).ToList();
 		PlayerStats stats = settings.AddComponent<PlayerStats>();
 		stats.Crosshairs = Textures("Crosshair");

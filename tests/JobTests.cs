@@ -151,6 +151,13 @@ public class JobTests
 		Frames(100);
 		Assert.Equal(int.Parse(clock) - 2, int.Parse(Text("ClockCanvas/TimerBottom")));
 		NoErrors();
+		// an arena started on its own plays free for all with the scene's settings
+		Start("Gartatia_Level1");
+		Frames(60);
+		Assert.Equal("178", Text("ClockCanvas/TimerTop"));
+		Hit(1, 2);
+		Assert.Equal(1, Score(1).Score);
+		NoErrors();
 	}
 
 	[Fact]

@@ -62,7 +62,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
+		public Component GetComponent(string type) => components.FirstOrDefault(c => Named(c.GetType(), type));
+		static bool Named(Type t, string name) => t != null && (t.Name == name || Named(t.BaseType, name));
 		public T GetComponentInChildren<T>() where T : Component => (T)GetComponentInChildren(typeof(T));
 		public Component GetComponentInChildren(Type type) => Tree().FirstOrDefault(type.IsInstanceOfType);
 		public T[] GetComponentsInChildren<T>() where T : Component => Tree().OfType<T>().ToArray();

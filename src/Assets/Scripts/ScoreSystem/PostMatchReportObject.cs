@@ -59,6 +59,10 @@ public class ResultsTable : MonoBehaviour {
         P2Stats.bReady = true;
         P3Stats.bReady = true;
         P4Stats.bReady = true;
+
+        GameObject RoundManagerObject = GameObject.Find("RoundManager");
+        if (RoundManagerObject != null && RoundManagerObject.GetComponent<RoundManager>().Winner != null)
+            GetComponent<TimedLevelChange>().LevelToLoad = "Podium";
     }
 
 
