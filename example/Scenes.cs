@@ -81,11 +81,17 @@ public static class Scenes
 			Enum.GetNames(typeof(Sounds)).Select(s => new AudioClip(s, 1)).ToArray();
 	}
 
-	static void Fade()
+	// the screen fade, and the menus' music playing and looping from the scene's start
+	static void Fade(bool music = true)
 	{
 		GameObject fade = Go("Fade");
 		fade.AddComponent<GUITexture>();
-		fade.AddComponent<AudioSource>();
+		AudioSource source = fade.AddComponent<AudioSource>();
+		if (music)
+		{
+			(source.clip, source.loop) = (new AudioClip("MenuMusic", 1), true);
+			source.Play();
+		}
 		fade.AddComponent<ScreenFade>();
 		fade.AddComponent<MusicFade>();
 	}
@@ -207,7 +213,7 @@ public static class Scenes
 	static void EndScreen()
 	{
 		SoundManager();
-		Fade();
+		Fade(false);
 		ResultsTable results = Go("Results").AddComponent<ResultsTable>();
 		results.P1Stats = Entry(1);
 		results.P2Stats = Entry(2);
@@ -405,9 +411,11 @@ public static class Scenes
 			if (field.Name.StartsWith("Text"))
 				part.AddComponent<Text>();
 			else
-				part.AddComponent<Image>();
+				part.AddComponent<Image>().enabled = false;
 			field.SetValue(pause, part);
 		}
+		(pause.Text6.GetComponent<Text>().text, pause.Text7.GetComponent<Text>().text) = ("Sound Volume", "Music Volume");
+		pause.Text6.GetComponent<Text>().enabled = pause.Text7.GetComponent<Text>().enabled = false;
 		pause.mute = new Sprite("Mute");
 		pause.unmute = new Sprite("Unmute");
 	}

@@ -33,7 +33,8 @@ public class JobTests
 		Assert.Equal(-2, At("CREDITS").x, 2);
 		Press("A_3", 20);
 		// screen and music fade out, then the level loads
-		Assert.True(GameObject.Find("Fade").GetComponent<AudioSource>().volume < 0.6f);
+		AudioSource music = GameObject.Find("Fade").GetComponent<AudioSource>();
+		Assert.True(music.isPlaying && music.volume < 0.6f);
 		Frames(40);
 		Assert.Equal("Credits", Application.loadedLevelName);
 		Start("MainMenu");
