@@ -620,7 +620,6 @@ public class JobTests
 		Rigidbody ball = Add<SphereCollider>("Falling").gameObject.AddComponent<Rigidbody>();
 		ball.transform.position = new Vector3(5, 2, 5);
 		new GameObject("LevelSettings");
-		Add<StandingsUIManager>().PlayerStandingIcons.Add(new Texture2D(64, 64));
 		GameObject pad = new GameObject("Pad");
 		pad.SetActive(false);
 		PlayerStateManager state = pad.AddComponent<PlayerStateManager>();

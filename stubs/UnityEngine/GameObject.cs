@@ -23,7 +23,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeSelf => activeSelfField;
 		public bool activeInHierarchy => activeSelfField && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value)
 		{

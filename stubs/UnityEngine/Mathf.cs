@@ -8,7 +8,6 @@ namespace UnityEngine
 		public const float PI = M.PI, Deg2Rad = M.PI / 180f, Rad2Deg = 180f / M.PI;
 		public static float Sin(float f) => M.Sin(f);
 		public static float Cos(float f) => M.Cos(f);
-		public static float Asin(float f) => M.Asin(f);
 		public static float Acos(float f) => M.Acos(f);
 		public static float Atan2(float y, float x) => M.Atan2(y, x);
 		public static float Sqrt(float f) => M.Sqrt(f);
