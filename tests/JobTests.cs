@@ -469,6 +469,10 @@ public class JobTests
 		Press("Escape");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Playing(Sounds.Arena4));
+		// resumed from the options: their check boxes go too
+		foreach (string key in new[] { "Escape", "DownArrow", "DownArrow", "Return", "Escape" })
+			Press(key, 8);
+		Assert.DoesNotContain(new[] { "CheckBG1", "CheckMark1" }, n => GameObject.Find("PauseMenu/" + n).GetComponent<Image>().enabled);
 		// player 2 pauses, goes down to restart and confirms: a new match from its slot machine
 		Press("Start_2");
 		for (int i = 0; i < 3; i++)
@@ -538,8 +542,10 @@ public class JobTests
 		Sprite[] sprites = { new Sprite("Youtube"), new Sprite("Twitter"), new Sprite("Facebook") };
 		IconShuffle icons = Add<SpriteRenderer>().gameObject.AddComponent<IconShuffle>();
 		(icons.Active, icons.ShuffleTime, icons.ShuffleMethod, icons.ObjectList) = (true, 0.1f, IconShuffle.IconShuffleMethod.InForwardOrder, sprites);
+		IconShuffle linked = Add<SpriteRenderer>().gameObject.AddComponent<IconShuffle>();
+		linked.ObjectList = sprites;
 		MatchShuffle match = Add<TextMesh>().gameObject.AddComponent<MatchShuffle>();
-		(match.ShuffleTime, match.ShuffleMethod, match.ObjectList, match.ShadowTextObject) = (0.1f, MatchShuffle.ShuffleTypes.InBackwardOrder, new[] { "YOUTUBE", "TWITTER", "FACEBOOK" }, Add<TextMesh>().gameObject);
+		(match.ShuffleTime, match.ShuffleMethod, match.ObjectList, match.ShadowTextObject, match.AccompaniedIcon) = (0.1f, MatchShuffle.ShuffleTypes.InBackwardOrder, new[] { "YOUTUBE", "TWITTER", "FACEBOOK" }, Add<TextMesh>().gameObject, linked.gameObject);
 		StarStampController star = Add<SpriteRenderer>("Star").gameObject.AddComponent<StarStampController>();
 		star.GetComponent<SpriteRenderer>().sprite = sprites[0];
 		star.StampedObject = Add<SpriteRenderer>("Stamped").transform;
@@ -576,6 +582,7 @@ public class JobTests
 			"icon Twitter", "icon Facebook", "icon Youtube", "match TWITTER", "match FACEBOOK", "match YOUTUBE" });
 		Assert.Equal(Vector3.one, pulse.transform.localScale);
 		Assert.Equal(match.GetComponent<TextMesh>().text, match.ShadowTextObject.GetComponent<TextMesh>().text);
+		Assert.Equal(match.GetComponent<TextMesh>().text, linked.GetComponent<SpriteRenderer>().sprite?.name.ToUpper());
 		Assert.Equal(0, fade.GetComponent<TextMesh>().color.a);
 		Assert.False(fade.enabled);
 		Assert.False(scale.ScaleActive);
@@ -588,6 +595,12 @@ public class JobTests
 		Assert.Equal("TopLayer", order.GetComponent<SpriteRenderer>().sortingLayerName);
 		Assert.Equal("SCORE", child.text);
 		Assert.Equal("TIME", uiChild.text);
+		// a blink stopped while its colour shows goes back to the normal colour
+		while (blink.GetComponent<TextMesh>().color.g > 0)
+			Frames(1);
+		blink.Active = false;
+		Frames(1);
+		Assert.Equal(1, blink.GetComponent<TextMesh>().color.g);
 		NoErrors();
 	}
 

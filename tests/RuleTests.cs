@@ -223,6 +223,9 @@ public class RuleTests
 		Hit(1, 2);
 		Hit(3, 4);
 		Shows("Neutral1 Losing2 Neutral3 Losing4", 328, 360, 328, 360);
+		Hit(2, 1);
+		Hit(4, 3);
+		Shows("Neutral1 Neutral2 Neutral3 Neutral4", 344, 344, 344, 344);
 	}
 
 	[Fact]

@@ -607,11 +607,11 @@ public class PauseMenu : MonoBehaviour
 				switch(iSelectionIndex)
 				{
 				case 0:
-					BackgroundLeft.transform.localScale = Background1OriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
+					BackgroundLeft.transform.localScale = BackgroundLeftOriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
 					TextLeft.GetComponent<Text>().fontSize = 70;
 					break;
 				case 1:
-					BackgroundRight.transform.localScale = Background1OriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
+					BackgroundRight.transform.localScale = BackgroundRightOriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
 					TextRight.GetComponent<Text>().fontSize = 70;
 					break;
 				}
@@ -704,11 +704,11 @@ public class PauseMenu : MonoBehaviour
 				switch(iSelectionIndex)
 				{
 				case 0:
-					BackgroundLeft.transform.localScale = Background1OriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
+					BackgroundLeft.transform.localScale = BackgroundLeftOriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
 					TextLeft.GetComponent<Text>().fontSize = 70;
 					break;
 				case 1:
-					BackgroundRight.transform.localScale = Background1OriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
+					BackgroundRight.transform.localScale = BackgroundRightOriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
 					TextRight.GetComponent<Text>().fontSize = 70;
 					break;
 				}
@@ -838,7 +838,7 @@ public class PauseMenu : MonoBehaviour
 					Text5.GetComponent<Text>().fontSize = 50;
 					break;
 				case 3:
-					Background9.transform.localScale = Background8OriginalSize + new Vector3(0.5f, 0.5f, 1f);
+					Background9.transform.localScale = Background9OriginalSize + new Vector3(0.5f, 0.5f, 1f);
 					Text9.GetComponent<Text>().fontSize = 50;
 					break;
 				}
@@ -1030,11 +1030,11 @@ public class PauseMenu : MonoBehaviour
 				switch(iSelectionIndex)
 				{
 				case 0:
-					BackgroundLeft.transform.localScale = Background1OriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
+					BackgroundLeft.transform.localScale = BackgroundLeftOriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
 					TextLeft.GetComponent<Text>().fontSize = 70;
 					break;
 				case 1:
-					BackgroundRight.transform.localScale = Background1OriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
+					BackgroundRight.transform.localScale = BackgroundRightOriginalSize + new Vector3(1.2f, 1.2f, 1.2f);
 					TextRight.GetComponent<Text>().fontSize = 70;
 					break;
 				}
@@ -1131,6 +1131,11 @@ public class PauseMenu : MonoBehaviour
 		Text9.GetComponent<Text>().text = "";
 		
 		HowToPlayScreen.GetComponent<Image>().enabled = false;
+		
+		CheckBG1.GetComponent<Image>().enabled = false;
+		CheckBG2.GetComponent<Image>().enabled = false;
+		CheckMark1.GetComponent<Image>().enabled = false;
+		CheckMark2.GetComponent<Image>().enabled = false;
 
 		playerStats = Constants.MustGetComponent<PlayerStats>(LevelSettings) as PlayerStats;
 		playerStats.UIVisible = true;

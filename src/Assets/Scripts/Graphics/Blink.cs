@@ -29,7 +29,7 @@ public class Blink : MonoBehaviour
 	public bool Active;
 
 	public GameObject[] ObjectsToBlink;
-	Material[] OriginalMaterials;
+	Material[][] OriginalMaterials;
 
 
 	// Use this for initialization
@@ -45,10 +45,10 @@ public class Blink : MonoBehaviour
 		}
 		else if (ObjectsToBlink.Length > 0)
 		{
-			OriginalMaterials = new Material[ObjectsToBlink.Length];
+			OriginalMaterials = new Material[ObjectsToBlink.Length][];
 			for (int i = 0; i < ObjectsToBlink.Length; i++)
 			{
-				OriginalMaterials[i] = ObjectsToBlink[i].renderer.material;
+				OriginalMaterials[i] = ObjectsToBlink[i].renderer.materials;
 
 			}
 		}
@@ -143,7 +143,7 @@ public class Blink : MonoBehaviour
 						{
 							for (int i = 0; i < ObjectsToBlink.Length; i++)
 							{
-								ObjectsToBlink[i].renderer.material = OriginalMaterials[i];
+								ObjectsToBlink[i].renderer.materials = OriginalMaterials[i];
 							}
 						}
 
@@ -155,6 +155,14 @@ public class Blink : MonoBehaviour
 		}
 		else
 		{
+			if (spriterenderer)
+			{
+				spriterenderer.color = NormalColor;
+			}
+			else if (textmesh)
+			{
+				textmesh.color = NormalColor;
+			}
 			if (gameObject.renderer)
 			{
 				gameObject.renderer.materials = OriginalMaterial;
@@ -163,7 +171,7 @@ public class Blink : MonoBehaviour
 			{
 				for (int i = 0; i < ObjectsToBlink.Length; i++)
 				{
-					ObjectsToBlink[i].renderer.material = OriginalMaterials[i];
+					ObjectsToBlink[i].renderer.materials = OriginalMaterials[i];
 				}
 			}
 		}

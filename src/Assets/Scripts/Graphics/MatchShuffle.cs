@@ -63,6 +63,8 @@ public class MatchShuffle : MonoBehaviour
 		{
 			if (ShuffleMethod == ShuffleTypes.Random)
 			{
+				textmesh.text = ObjectList[CurrentElement];
+				shadowtextmesh.text = ObjectList[CurrentElement];
 			}
 			else if (ShuffleMethod == ShuffleTypes.InForwardOrder)
 			{
@@ -88,6 +90,10 @@ public class MatchShuffle : MonoBehaviour
 				}
 				textmesh.text = ObjectList[CurrentElement];
 				shadowtextmesh.text = ObjectList[CurrentElement];
+				if (AccompaniedIcon)
+				{
+					iconspriterenderer.sprite = iconshuffle.ObjectList[CurrentElement];
+				}
 			}
 			
 			ShuffleTimer = ShuffleTime;

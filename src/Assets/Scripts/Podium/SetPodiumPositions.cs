@@ -85,7 +85,7 @@ public class SetPodiumPositions : MonoBehaviour
     /// </summary>
     private void SetMarqueeText()
     {
-        switch (RoundManager_.GetCurrentWinner())
+        switch (RoundManager_ ? RoundManager_.GetCurrentWinner() : 0)
         {
             case 1:
                 textmesh.text = "Player 1 wins! Thanks for playing!                                        Press A to continue.                                        ";

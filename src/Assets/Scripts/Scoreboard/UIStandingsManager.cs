@@ -213,6 +213,7 @@ public class UIStandingsManager : MonoBehaviour {
         }
 
         UpdateUILocations();
+        ClearTieLists();
 
         if (!GlobalVariables.IsGamePaused() && bDrawGUI)
         {
@@ -237,8 +238,6 @@ public class UIStandingsManager : MonoBehaviour {
                      100.0f,
                      100.0f),
                  text, customLabel);
-
-                ClearTieLists();
             }
         }
     }
@@ -692,6 +691,7 @@ public class UIStandingsManager : MonoBehaviour {
 				for (int i = 0; i < Players.Length; i++) {
                     Width = (FlushLeftSplit - IconWidth) + (IconWidth * (i));
                     CurrentStandingsIcons[i] = NeutralPlayerStandingIcons[i];
+                    StandingsIconsLocation[i] = new Vector2(Width, Height);
                 }
             }
         }
