@@ -211,6 +211,10 @@ public class JobTests
 		Assert.Equal("NoAmmoCrosshair", Host.Labels.Last());
 		Frames(50);
 		Assert.Equal("Crosshair4", Host.Labels.Last());
+		// thrown at the floor close by, the ball rolls off slowly and comes to rest
+		Frames(60, "R_YAxis_1=1");
+		Press("RB_1", 10);
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<BallBehavior>(), b => b.ThisBall.InFlight);
 		NoErrors();
 	}
 
@@ -234,6 +238,15 @@ public class JobTests
 		Frames(55);
 		Assert.True(At("Player4").z < before - 0.5f);
 		Assert.Equal(1, Score(4).Deaths);
+		// its pull over, picked up (as a player's touch does) and thrown again, it opens on the next player it hits
+		Frames(200);
+		BlackHoleBehavior hole = Find<BlackHoleBehavior>();
+		hole.ThisBall.Active = false;
+		Find<ObjectPool>().RemoveBall(hole.gameObject);
+		Frames(45, "L_YAxis_1=-1", "L_XAxis_2=1");
+		Frames(3, "RB_1");
+		Frames(50);
+		Assert.Equal(100, hole.transform.FindChild("ParticleSystem").particleSystem.emissionRate);
 
 		// the bouncy ball rises again off the floor
 		Arena("5111");
@@ -245,6 +258,7 @@ public class JobTests
 
 		// the goo ball sprays pellets, rests where it lands and leaves a splat on the floor
 		Arena("3111");
+		GameObject.Find("Ground").transform.parent = null; // a floor of its own, not under the level
 		Frames(3, "RB_1");
 		Frames(20);
 		Assert.True(UnityEngine.Object.FindObjectsOfType<StickyGooGenerator>().Length > 5);
@@ -253,6 +267,12 @@ public class JobTests
 		Assert.Equal(0, At("Splat(Clone)").y, 1);
 		Frames(10);
 		Assert.Equal(goo.z, At("GooBall(Clone)").z);
+		// a second goo ball lands on the first: goo on goo springs no pellets
+		Frames(3, "RB_1");
+		Frames(20);
+		int pellets = UnityEngine.Object.FindObjectsOfType<StickyGooGenerator>().Length;
+		Frames(3);
+		Assert.True(UnityEngine.Object.FindObjectsOfType<StickyGooGenerator>().Length <= pellets);
 		NoErrors();
 	}
 

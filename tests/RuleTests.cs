@@ -168,7 +168,19 @@ public class RuleTests
 		sounds.PlaySound(Sounds.Woosh, SoundType.SFX);
 		sounds.PlaySound(Sounds.CheerLoop, SoundType.Music);
 		Assert.True(Source(Sounds.CheerLoop).isPlaying);
+		Assert.Equal((true, 0.8f), (Source(Sounds.CheerLoop).loop, Source(Sounds.CheerLoop).volume)); // resumed as it was
 		Assert.Equal(new[] { "CheerLoop", "Kill", "Woosh" }, sounds.GetComponentsInChildren<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name));
+		// a volume set by hand keeps its share when the music volume changes
+		sounds.SetVolume(Sounds.CheerLoop, 0.4f);
+		Find<SoundOptions>().SetMusicVolume(50);
+		Frames(1);
+		Assert.Equal(0.2f, Source(Sounds.CheerLoop).volume, 3);
+		// paused, then stopped: the emitter is free again
+		AudioSource cheer = Source(Sounds.CheerLoop);
+		sounds.PauseSound(Sounds.CheerLoop);
+		sounds.StopAllSounds();
+		sounds.PlaySound(Sounds.Shoot, SoundType.SFX);
+		Assert.Equal("Shoot", cheer.clip.name);
 	}
 
 	[Fact]

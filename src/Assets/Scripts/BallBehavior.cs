@@ -97,7 +97,7 @@ public class BallBehavior : MonoBehaviour {
         {
             if (ThisBall.Active)
             {
-                if (ThisBall.Live)
+                if (ThisBall.Live || (ThisBall.InFlight && !rigidbody.isKinematic))
                 {
                     if (rigidbody.velocity.magnitude < 9.0f)
                     {

@@ -214,6 +214,7 @@ public class BlackHoleBehavior : MonoBehaviour
                 bBlackHoleActive = false;
                 blackholeparticles.emissionRate = 0;
                 timer = 0;
+                bBlackHoleKilling = false;
             }
         }
     }

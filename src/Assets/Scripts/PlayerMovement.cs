@@ -93,7 +93,7 @@ public class PlayerMovement : MonoBehaviour   // Class to control player's movem
             if ( playershooting.GetAmmoCount () > GlobalVariables.fBallWeightMinimum )  // penalty to movement for shooter with too many balls.  Same for dodging
             {
                 fBallWeightFactor = 1 - 0.25f * (playershooting.GetAmmoCount () - GlobalVariables.fBallWeightMinimum);
-                if ( fBallWeightFactor < 0 )
+                if ( fBallWeightFactor <= 0 )
                     fBallWeightFactor = 0.1f;
             }
             else fBallWeightFactor = 1;
@@ -219,7 +219,7 @@ public class PlayerMovement : MonoBehaviour   // Class to control player's movem
             }
             else
             {
-                rigidbody.velocity = 0.5f * new Vector3 ( newVelocity.x, rigidbody.velocity.y, newVelocity.z );
+                rigidbody.velocity = new Vector3 ( 0.5f * newVelocity.x, rigidbody.velocity.y, 0.5f * newVelocity.z );
             }
 
         }

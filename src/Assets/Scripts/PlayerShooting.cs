@@ -84,6 +84,7 @@ public class PlayerShooting : MonoBehaviour       // Class to handle player shoo
                 continue;
 
             aAmmo[i] = (int)LevelStats_.StartingInventories[StateManager.GetPlayerNumber () - 1][i];
+            iAmmoCount++;
         }
         bIsActive = true;
         IsInitialized = true;
@@ -141,7 +142,6 @@ public class PlayerShooting : MonoBehaviour       // Class to handle player shoo
             goBall.gameObject.GetComponent<BouncyBehavior> ().SetTarget ( StateManager.GetEnemyPlayer () );
             goBall.gameObject.GetComponent<BouncyBehavior> ().SetLive ();
         }
-        iAmmoCount--;   // update the character ammo count
         fChargeTime = 0.2f; // reset charge bar
     }
 
@@ -332,7 +332,6 @@ public class PlayerShooting : MonoBehaviour       // Class to handle player shoo
 
             goBall.rigidbody.velocity = new Vector3 ( 0, 1, 0 );
 
-            iAmmoCount--;   // update the character ammo count
             fChargeTime = 0.2f; // reset charge bar
 
             if ( goBall.gameObject.GetComponent<BallBehavior>() )

@@ -20,7 +20,7 @@ public class StickyGooGenerator : MonoBehaviour {
 
     void OnCollisionEnter(Collision collisioninfo_)
     {
-        if (!(collisioninfo_.gameObject.GetComponent<PortalLogic>() && collisioninfo_.gameObject.GetComponent<StickyGooGenerator>()))
+        if (!(collisioninfo_.gameObject.GetComponent<PortalLogic>() || collisioninfo_.gameObject.GetComponent<StickyGooGenerator>()))
         {
             if (timer < 0)
             {
@@ -28,7 +28,7 @@ public class StickyGooGenerator : MonoBehaviour {
 
                 if (!collisioninfo_.gameObject.GetComponent<PlayerStateManager>())
                 {
-                    if (collisioninfo_.gameObject.transform.parent && !collisioninfo_.gameObject.transform.parent.gameObject.GetComponent<PlayerStateManager>())
+                    if (!collisioninfo_.gameObject.transform.parent || !collisioninfo_.gameObject.transform.parent.gameObject.GetComponent<PlayerStateManager>())
                     {
                         ContactPoint tmp = collisioninfo_.contacts[0];
                         GameObject splat = (GameObject)Object.Instantiate(Splat);

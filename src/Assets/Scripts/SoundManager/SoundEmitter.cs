@@ -63,6 +63,7 @@ internal class SoundEmitter
 
     public void Stop()
     {
+        Paused                              = false;
         Emitter.Stop();
     }
     public void Pause()
@@ -87,6 +88,8 @@ internal class SoundEmitter
     public void SetVolume(float volume_)
     {
         Emitter.volume                      = volume_;
+        if (TypeVolume > 0)
+            Volume                          = volume_ * 100f / TypeVolume;
     }
 
     public void Destroy()

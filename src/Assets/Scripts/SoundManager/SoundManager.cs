@@ -45,7 +45,7 @@ public class SoundManager : MonoBehaviour
         {
             if (GameSounds[(int)sound_] == emitter.GetClip())
             {
-                emitter.Play(GameSounds[(int)sound_]);                                                                      //play already added (paused) emitter
+                emitter.Play();                                                                                             //play already added (paused) emitter
                 PausedEmitters.Remove(emitter);
                 return;
             }
@@ -68,7 +68,10 @@ public class SoundManager : MonoBehaviour
         foreach (SoundEmitter emitter in Emitters)
         {
             if (GameSounds[(int)sound_] == emitter.GetClip())
+            {
                 emitter.Stop();
+                PausedEmitters.Remove(emitter);
+            }
         }
     }
     public void PauseSound(Sounds sound_)
