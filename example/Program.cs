@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 // dotnet run --project example -- [--seed N] SCENE < script.txt
 // One frame per line: the keys, buttons and axis=value pairs held; "*N" at the end repeats it N times;
-// an empty line is a frame with nothing held; "show" prints the state; "load NAME" loads a level; "#" starts a comment.
+// an empty line is a frame with nothing held; "show" prints the state; "load NAME" loads a level; a line starting with "#" is a comment.
 System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 int a = 0;
 if (args.Length > 1 && args[0] == "--seed")

@@ -189,6 +189,18 @@ public class JobTests
 		Frames(20, "R_XAxis_2=1");
 		Assert.True(GameObject.Find("Player2/Kid").transform.rotation.eulerAngles.y > 30);
 		Assert.NotEqual(camera, At("Player2Camera"));
+		// a jump while against a wall
+		Frames(100, "L_XAxis_1=-1");
+		Press("A_1", 9);
+		Assert.True(At("Player1").y > 2);
+		// walking off a ledge without a jump, the player falls
+		BoxCollider ledge = Add<BoxCollider>("Ledge");
+		ledge.size = new Vector3(1, 3, 1);
+		ledge.transform.position = new Vector3(3, 1.5f, -3);
+		GameObject.Find("Player4").transform.position = new Vector3(3, 4.1f, -3);
+		Frames(10);
+		Frames(15, "L_YAxis_4=-1");
+		Assert.Equal(PlayerStates.Falling, GameObject.Find("Player4").GetComponent<PlayerStateManager>().GetCurrentState());
 		NoErrors();
 	}
 
@@ -269,7 +281,9 @@ public class JobTests
 		Assert.Equal(1, Score(2).Deaths);
 		Assert.Equal("01", Text("Scoreboard/ScorePlayer1"));
 		Assert.True(Playing(Sounds.StompCrunch));
-		Frames(150);
+		Frames(10);
+		Assert.Equal(1, At("Player1").y, 1); // no bounce off the dead player's head
+		Frames(140);
 		int taken = System.Array.IndexOf(spawns, At("Player2"));
 		Assert.True(taken >= 0);
 		Hit(1, 3);
@@ -628,6 +642,7 @@ public class JobTests
 		camera.SetActive(false);
 		state.PlayerCamera = camera.AddComponent<CameraController>();
 		PlayerInput input = pad.AddComponent<PlayerInput>();
+		input.B_BUTTON_ = "";
 		pad.SetActive(true);
 
 		Frames(2);
@@ -645,6 +660,9 @@ public class JobTests
 		Frames(1);
 		Assert.True(input.IsButtonReleased("A"));
 		NoErrors();
+		// B left unnamed is not set
+		Assert.False(input.IsButtonPressed("B"));
+		Assert.Equal("Button not set in PlayerInput", Log.Last());
 		Press("R");
 		Assert.Equal(2, Log.Count(l => l == "Loading level Credits"));
 	}

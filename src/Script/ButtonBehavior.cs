@@ -113,7 +113,7 @@ public class ButtonBehavior : MonoBehaviour {
 				}
 				selected = true;
 			} else {
-				if (transform.position != originalPosition) {
+				if (transform.position != originalPosition || targetScale != originalScale) {
 					targetPosition = originalPosition;
 					targetScale = originalScale;
 				}
@@ -227,6 +227,10 @@ public class ButtonBehavior : MonoBehaviour {
 				break;
 			case EscapeDirections.Left:
 				targetPosition = originalPosition + new Vector3(-3.0f, 0.0f, 0.0f);
+				break;
+			case EscapeDirections.Up:
+			case EscapeDirections.Down:
+				targetPosition = originalPosition + new Vector3(0.0f, feedbackDirection == EscapeDirections.Up ? 0.2f : -.2f, 0.0f);
 				break;
 			}
 		}

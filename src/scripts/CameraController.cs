@@ -314,9 +314,11 @@ public class CameraController : MonoBehaviour
 						fDistanceAbovePlayer = 0.1f + Mathf.Abs (v3TotalRotation.x / 90f);
 				}
 				
-				Physics.Raycast (Player.transform.position + new Vector3 (0.0f,
+				if (!Physics.Raycast (Player.transform.position + new Vector3 (0.0f,
 																		fDistanceAbovePlayer,
-																		0.0f), v3RayCastDirectionCamera, out rayHitInfoCamera);
+																		0.0f), v3RayCastDirectionCamera, out rayHitInfoCamera)) {
+						rayHitInfoCamera.point = Player.transform.position + new Vector3 (0.0f, fDistanceAbovePlayer, 0.0f) + v3RayCastDirectionCamera * fMaxCameraZoomDistance;
+				}
 				
 				Debug.DrawRay (Player.transform.position + new Vector3 (0.0f, 
 																		fDistanceAbovePlayer, 

@@ -307,18 +307,19 @@ namespace UnityEngine
 			}
 			else
 			{
-				To(p.a, "OnCollision" + what, Hit(p.a, p.b, p.n, p.p));
-				To(p.b, "OnCollision" + what, Hit(p.b, p.a, -p.n, p.p));
+				To(p.a, "OnCollision" + what, Hit(p.a, p.b, p.n, p.p, what));
+				To(p.b, "OnCollision" + what, Hit(p.b, p.a, -p.n, p.p, what));
 			}
 		}
 
-		static Collision Hit(Collider self, Collider other, Vector3 n, Vector3 p)
+		static Collision Hit(Collider self, Collider other, Vector3 n, Vector3 p, string what)
 		{
 			Rigidbody r = other.attachedRigidbody;
 			return new Collision
 			{
 				gameObject = r != null ? r.gameObject : other.gameObject,
-				contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = self, otherCollider = other } }
+				// an exit has no contact points
+				contacts = what == "Exit" ? new ContactPoint[0] : new[] { new ContactPoint { point = p, normal = n, thisCollider = self, otherCollider = other } }
 			};
 		}
 

@@ -40,7 +40,7 @@ public class CollisionManager : MonoBehaviour
                 StopCoroutine("LeftGround");
                 SetGroundState(true, collisionPoint.otherCollider.transform);
             }
-            else
+            else if (collisionPoint.otherCollider.transform == tranCurrentGround)
             {
                 SetGroundState(false, collisionPoint.otherCollider.transform);
             }
@@ -61,7 +61,7 @@ public class CollisionManager : MonoBehaviour
             {
                 SetGroundState(true, collisionPoint.otherCollider.transform);
             }
-            else
+            else if (collisionPoint.otherCollider.transform == tranCurrentGround)
             {
                 SetGroundState(false, collisionPoint.otherCollider.transform);
             }
@@ -78,12 +78,9 @@ public class CollisionManager : MonoBehaviour
         {
             return;
         }
-        foreach (ContactPoint collisionPoint in collisionInfo_.contacts)
+        if (collisionInfo_.transform == tranCurrentGround)
         {
-            if (collisionPoint.otherCollider.transform == tranCurrentGround)
-            {
-                StartCoroutine("LeftGround");
-            }
+            StartCoroutine("LeftGround");
         }
     }
 

@@ -420,11 +420,11 @@ public class InputManager : MonoBehaviour
         {
             if (stickSide_ == InputNames.LeftStick)
             {
-                return ThumbstickInputs[PlayerNumber_-1][0].magnitude > JS_THRESHOLD;
+                return ThumbstickInputs[PlayerNumber_-1][0].magnitude > 0;
             }
             else if (stickSide_ == InputNames.RightStick)
             {
-                return ThumbstickInputs[PlayerNumber_-1][1].magnitude > JS_THRESHOLD;
+                return ThumbstickInputs[PlayerNumber_-1][1].magnitude > 0;
             }
             else
             {
@@ -436,7 +436,7 @@ public class InputManager : MonoBehaviour
 
         public bool IsDPadUsed(int PlayerNumber_)
         {
-            return DPadInputs[PlayerNumber_-1].magnitude > JS_THRESHOLD;
+            return DPadInputs[PlayerNumber_-1].magnitude > 0;
         }
 
         /* These functions all do pretty much the same thing. They take an InputName and then try and 

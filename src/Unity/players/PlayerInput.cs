@@ -155,7 +155,7 @@ public class PlayerInput : MonoBehaviour {
 
     void SetButtonSkipFlags()
     {
-        if (A_BUTTON == string.Empty)
+        if (A_BUTTON_ == string.Empty)
         {
             bSkipA = true;
         }
@@ -163,7 +163,7 @@ public class PlayerInput : MonoBehaviour {
         {
             bSkipA = false;
         }
-        if (B_BUTTON == string.Empty)
+        if (B_BUTTON_ == string.Empty)
         {
             bSkipB = true;
         }
@@ -171,7 +171,7 @@ public class PlayerInput : MonoBehaviour {
         {
             bSkipB = false;
         }
-        if (X_BUTTON == string.Empty)
+        if (X_BUTTON_ == string.Empty)
         {
             bSkipX = true;
         }
@@ -179,7 +179,7 @@ public class PlayerInput : MonoBehaviour {
         {
             bSkipX = false;
         }
-        if (Y_BUTTON == string.Empty)
+        if (Y_BUTTON_ == string.Empty)
         {
             bSkipY = true;
         }
@@ -187,7 +187,7 @@ public class PlayerInput : MonoBehaviour {
         {
             bSkipY = false;
         }
-        if (RB_BUTTON == string.Empty)
+        if (RB_BUTTON_ == string.Empty)
         {
             bSkipRB = true;
         }
@@ -351,6 +351,10 @@ public class PlayerInput : MonoBehaviour {
             {
                 return CaptureButtonHeld(Y_BUTTON);
             }
+            else if (ButtonName.ToUpper() == "RB" && !bSkipRB)
+            {
+                return CaptureButtonHeld(RB_BUTTON);
+            }
             return false;
         }
 
@@ -372,6 +376,10 @@ public class PlayerInput : MonoBehaviour {
             else if (ButtonName.ToUpper() == "Y" && !bSkipY)
             {
                 return CaptureButtonReleased(Y_BUTTON);
+            }
+            else if (ButtonName.ToUpper() == "RB" && !bSkipRB)
+            {
+                return CaptureButtonReleased(RB_BUTTON);
             }
             return false;
         }

@@ -23,7 +23,7 @@ public class StompTrigger : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if(other.gameObject.tag == "Feet" )
+        if(other.gameObject.tag == "Feet" && bActive)
         {
             if (OnStomp != null)
             {

@@ -72,7 +72,7 @@ public class TeamDeathMatch_ScoreManager : ScoreManager
         {
             if (Team.Number == teamNumber)
             {
-                ++Team.Score;
+                Team.Score += deltaScore;
 
                 /* SORRY: This is super dirty, but basically do the number conversion here, if we have 3 or 4 teams this will need to be a switch/manual assignment
                 *  DEPRECATED:  Atm I don't know a clean way to do this dynamically, we would need to make the text numbers an array which would be preferable */

@@ -259,6 +259,7 @@ public class TeamUIStandingsManager : MonoBehaviour
                 {
                     horiz = FlushLeftSplit - IconWidth + (IconWidth * i);
                     CurrentStandingsIcons[i] = NeutralPlayerStandingIcons[i];
+                    StandingsIconsLocation[i] = new Vector2(horiz, vert);
                 }
             }
         }
