@@ -630,7 +630,7 @@ public class JobTests
 		Assert.Equal("SCORE", child.text);
 		Assert.Equal("TIME", uiChild.text);
 		// a blink stopped while its colour shows goes back to the normal colour
-		while (blink.GetComponent<TextMesh>().color.g > 0)
+		for (int i = 0; i < 100 && blink.GetComponent<TextMesh>().color.g > 0; i++)
 			Frames(1);
 		blink.Active = false;
 		Frames(1);

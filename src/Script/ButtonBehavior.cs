@@ -229,8 +229,10 @@ public class ButtonBehavior : MonoBehaviour {
 				targetPosition = originalPosition + new Vector3(-3.0f, 0.0f, 0.0f);
 				break;
 			case EscapeDirections.Up:
+				targetPosition = originalPosition + new Vector3(0.0f, 0.2f, 0.0f);
+				break;
 			case EscapeDirections.Down:
-				targetPosition = originalPosition + new Vector3(0.0f, feedbackDirection == EscapeDirections.Up ? 0.2f : -.2f, 0.0f);
+				targetPosition = originalPosition + new Vector3(0.0f, -.2f, 0.0f);
 				break;
 			}
 		}
