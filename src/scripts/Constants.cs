@@ -126,7 +126,7 @@ public static class Constants
 
 		ScoreManager ScoreManager_ = null;
 
-		for(int i = 0; i < 3; ++i )
+		for(int i = 0; i < (int)Rules.Number; ++i )
 		{
 			string scoreType_ = ((Rules)i).ToString() + "_ScoreManager";
 

@@ -44,7 +44,7 @@ public class InLevelSlotMachine : MonoBehaviour
 	    switch (CurrentState)
 	    {
 	        case WaitingFor.Balls:
-                if (numberInput.HasValue && numberInput.Value < 6)
+                if (numberInput.HasValue && numberInput.Value < (int)Balls.Number)
 	            {
 	                balls = (Balls)numberInput.Value;
                     Debug.Log("Balls set to " + (Balls)numberInput.Value);
@@ -53,7 +53,7 @@ public class InLevelSlotMachine : MonoBehaviour
 	            }
 	            break;
             case WaitingFor.Levels:
-                if (numberInput.HasValue && numberInput.Value < 4)
+                if (numberInput.HasValue && numberInput.Value < (int)Arenas.Number)
                 {
                     level = (Arenas)numberInput.Value;
                     CurrentState = WaitingFor.Rules;
@@ -62,7 +62,7 @@ public class InLevelSlotMachine : MonoBehaviour
                 }
                 break;
             case WaitingFor.Rules:
-                if (numberInput.HasValue && numberInput.Value < 3) 
+                if (numberInput.HasValue && numberInput.Value < (int)Rules.Number) 
                 {
 	                rules = (Rules)numberInput.Value;
                     CurrentState = WaitingFor.PlayerMods;
@@ -71,7 +71,7 @@ public class InLevelSlotMachine : MonoBehaviour
 	            }
                 break;
             case WaitingFor.PlayerMods:
-                if (numberInput.HasValue && numberInput.Value < 7) 
+                if (numberInput.HasValue && numberInput.Value < (int)PlayerMods.Number) 
 	            {
 	                playerMods = (PlayerMods)numberInput.Value;
                     Debug.Log("PlayerMods set to " + (PlayerMods)numberInput.Value);
@@ -98,19 +98,19 @@ public class InLevelSlotMachine : MonoBehaviour
 
     private void SetValues()
     {
-        if ((int)balls == 0)
+        if (balls == Balls.NoBalls)
         {
             balls = SlotMachine.RandomBallType();
         }
-        if ((int)level == 0)
+        if (level == Arenas.NoArena)
         {
             level = SlotMachine.RandomArena();
         }
-        if ((int)playerMods == 0)
+        if (playerMods == PlayerMods.NoMods)
         {
             playerMods = SlotMachine.RandomPlayerMods();
         }
-        if ((int)rules == 0)
+        if (rules == Rules.NoRules)
         {
             rules = SlotMachine.RandomRuleset();
         }

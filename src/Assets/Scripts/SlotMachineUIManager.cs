@@ -149,9 +149,9 @@ public class SlotMachineUIManager : MonoBehaviour
         while (ShouldShuffle[(int)SlotMachineSlots.Balls])
         {
             // Change to a random ball 
-            int ballType                        = Random.Range(1, 6);
+            int ballType                        = Random.Range(1, (int)Balls.Number);
             while (ballType == (int)CurrentBall.type)
-                ballType                        = Random.Range(1, 6);
+                ballType                        = Random.Range(1, (int)Balls.Number);
             foreach (BallIcon slot in BallIcons)
             {
                 if ((int)slot.type == ballType)
@@ -205,9 +205,9 @@ public class SlotMachineUIManager : MonoBehaviour
         while (ShouldShuffle[(int)SlotMachineSlots.Levels])
         {
             // Change to a random level (other level than the current one)
-            int levelType                       = Random.Range(1, 4);
+            int levelType                       = Random.Range(1, (int)Arenas.Number);
             while(levelType == (int)CurrentLevel.type)
-                levelType                       = Random.Range(1, 4);
+                levelType                       = Random.Range(1, (int)Arenas.Number);
             foreach (LevelIcon slot in LevelIcons)
             {
                 if ((int)slot.type == levelType)
@@ -260,9 +260,9 @@ public class SlotMachineUIManager : MonoBehaviour
         while (ShouldShuffle[(int)SlotMachineSlots.Rules])
         {
             // Change to a random rule lvl (other level than the current one)
-            int ruleType                        = Random.Range(1, 3);
+            int ruleType                        = Random.Range(1, (int)Rules.Number);
             while (ruleType == (int)CurrentRules.type)
-                ruleType                        = Random.Range(1, 3);
+                ruleType                        = Random.Range(1, (int)Rules.Number);
             foreach (RulesIcon slot in RulesIcons)
             {
                 if ((int)slot.type == ruleType)
@@ -315,9 +315,9 @@ public class SlotMachineUIManager : MonoBehaviour
         while (ShouldShuffle[(int)SlotMachineSlots.PlayerMods])
         {
             // Change to a random player mods lvl (other level than the current one)
-            int playerModsType                  = Random.Range(1, 7);
+            int playerModsType                  = Random.Range(1, (int)PlayerMods.Number);
             while (playerModsType == (int)CurrentPlayerMods.type)
-                playerModsType                  = Random.Range(1, 7);
+                playerModsType                  = Random.Range(1, (int)PlayerMods.Number);
             foreach (PlayerModsIcon slot in PlayerModsIcons)
             {
                 if ((int)slot.type == playerModsType)

@@ -90,7 +90,7 @@ public class SlotMachineLogic : MonoBehaviour
     /// <returns>A random ball type as a BallTypes value</returns>
     public Balls RandomBallType()
     {
-        return (Balls)Random.Range(1, 6);
+        return (Balls)Random.Range(1, (int)Balls.Number);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ public class SlotMachineLogic : MonoBehaviour
     /// <returns>A random arena as an Arenas value</returns>
     public Arenas RandomArena()
     {
-        return (Arenas)Random.Range(1, 4);
+        return (Arenas)Random.Range(1, (int)Arenas.Number);
     }
 
     /// <summary>
@@ -108,7 +108,7 @@ public class SlotMachineLogic : MonoBehaviour
     /// <returns>A random ruleset as a Rules value</returns>
     public Rules RandomRuleset()
     {
-        int selection = Random.Range(1, 3);
+        int selection = Random.Range(1, (int)Rules.Number);
         Rules ret = (Rules)selection;
         // This hack is needed for weird compiler behaviour
         ret = (Rules)selection;
@@ -121,7 +121,7 @@ public class SlotMachineLogic : MonoBehaviour
             {
                 while (! PreventsTie.Contains(ret))
                 {
-                    ret = (Rules)Random.Range(1, 3);
+                    ret = (Rules)Random.Range(1, (int)Rules.Number);
                 }
             }
         }
@@ -131,7 +131,7 @@ public class SlotMachineLogic : MonoBehaviour
 
     public PlayerMods RandomPlayerMods()
     {
-        return (PlayerMods)Random.Range(1, 7);
+        return (PlayerMods)Random.Range(1, (int)PlayerMods.Number);
     }
 
     public LevelSetupManager GetLevelSetupManager()
