@@ -29,8 +29,8 @@ public class LevelSetupManager: MonoBehaviour {
             LevelManager.Initialize();
 
 			// Destroy previous ScoreManager and Create a new one
-			ScoreManager newScoreManagerObject = Constants.MustGetComponent<ScoreManager>(LevelSettings) as ScoreManager;
-			Destroy(newScoreManagerObject);
+			ScoreManager oldScoreManager = Constants.MustGetComponent<ScoreManager>(LevelSettings) as ScoreManager;
+			Destroy(oldScoreManager);
             ScoreManager_ = CreateScoreManager(LevelSettings, LevelInfo.GetLevelRules());
             ScoreManager_.StartCoroutine("DelayInitialization");
 

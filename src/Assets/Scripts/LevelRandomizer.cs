@@ -56,15 +56,15 @@ public class LevelRandomizer : MonoBehaviour {
 		float x = Random.value * NumberOfConfigurations * 0.99f;
 
 		if (x < 1.0f) { //1
-			MagicFunction(RemoveConfiguration1);
+			ApplyConfiguration(RemoveConfiguration1);
 		} else if (x < 2.0f) { //2
-			MagicFunction(RemoveConfiguration2);
+			ApplyConfiguration(RemoveConfiguration2);
 		} else if (x < 3.0f) { //3
-			MagicFunction(RemoveConfiguration3);
+			ApplyConfiguration(RemoveConfiguration3);
 		} else if (x < 4.0f) { //4
-			MagicFunction(RemoveConfiguration4);
+			ApplyConfiguration(RemoveConfiguration4);
 		} else if (x < 5.0f) { //5
-			MagicFunction(RemoveConfiguration5);
+			ApplyConfiguration(RemoveConfiguration5);
 		} else {
 			print ("something went wrong");
 		}
@@ -87,7 +87,7 @@ public class LevelRandomizer : MonoBehaviour {
 		}
 	}
 
-	private void MagicFunction(GameObject[] removeconfig_) {
+	private void ApplyConfiguration(GameObject[] removeconfig_) {
 		for (int i = 0; i < listOfSets.Length; i++) {
 			bRandomize = true;
 			for (int j = 0; j < removeconfig_.Length; j++) {

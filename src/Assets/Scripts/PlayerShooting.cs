@@ -16,7 +16,7 @@ public class PlayerShooting : MonoBehaviour       // Class to handle player shoo
 
     private bool bCharging;
     private float fChargeTime;
-    private GameObject v3WeaponTransformReference;
+    private GameObject goWeaponHand;
     private GameObject goBall;
     private GameObject goBarTexture;
 
@@ -53,7 +53,7 @@ public class PlayerShooting : MonoBehaviour       // Class to handle player shoo
         bCharging = false;
         fChargeTime = 0.2f;
         goBarTexture.guiTexture.pixelInset = new Rect ( -250, -200, 0, 30 );
-        v3WeaponTransformReference = gameObject.transform.Find ( "Kid/Base/Hips/Spine/Chest/RightShoulder/RightUpperArm/RightForeArm/RightHand/RightMiddleProximal/RightMiddleIntermediate" ).gameObject;
+        goWeaponHand = gameObject.transform.Find ( "Kid/Base/Hips/Spine/Chest/RightShoulder/RightUpperArm/RightForeArm/RightHand/RightMiddleProximal/RightMiddleIntermediate" ).gameObject;
         goBall = null;
 
         opPool = GameObject.Find ( "LevelSettings" ).GetComponent<ObjectPool> ();
@@ -172,7 +172,7 @@ public class PlayerShooting : MonoBehaviour       // Class to handle player shoo
 
             if ( bCharging && InputManager.Instance.IsButtonDown ( InputNames.RB, StateManager.GetPlayerNumber () ) )  // if player is cahrging, and has not released shoot
             {
-                UnityEngine.Debug.DrawLine ( StateManager.GetTargetPoint (), v3WeaponTransformReference.transform.position, Color.cyan );  // draw debug line to where the ball will land
+                UnityEngine.Debug.DrawLine ( StateManager.GetTargetPoint (), goWeaponHand.transform.position, Color.cyan );  // draw debug line to where the ball will land
                 if ( fChargeTime < Stats_.MaxChargeTime )   // if the current charge time has not exceeded the max charge time
                 {
                     fChargeTime += Time.deltaTime;  // add time to the charge time
@@ -258,10 +258,10 @@ public class PlayerShooting : MonoBehaviour       // Class to handle player shoo
         newball.InFlight = true;
 
 
-        newball.BallObject.transform.position = v3WeaponTransformReference.transform.position - v3WeaponTransformReference.transform.forward * 0.5f - v3WeaponTransformReference.transform.up * 0.1f - v3WeaponTransformReference.transform.right * 0.2f;
-        newball.BallObject.transform.parent = v3WeaponTransformReference.transform;
-        newball.BallObject.transform.position += v3WeaponTransformReference.transform.right.normalized * 0.05f;
-        newball.BallObject.transform.position += v3WeaponTransformReference.transform.forward.normalized * 0.3f;
+        newball.BallObject.transform.position = goWeaponHand.transform.position - goWeaponHand.transform.forward * 0.5f - goWeaponHand.transform.up * 0.1f - goWeaponHand.transform.right * 0.2f;
+        newball.BallObject.transform.parent = goWeaponHand.transform;
+        newball.BallObject.transform.position += goWeaponHand.transform.right.normalized * 0.05f;
+        newball.BallObject.transform.position += goWeaponHand.transform.forward.normalized * 0.3f;
         newball.BallObject.collider.isTrigger = true;
         newball.Live = false;
         newball.BallObject.rigidbody.isKinematic = true;

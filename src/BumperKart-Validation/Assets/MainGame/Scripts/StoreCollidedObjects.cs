@@ -11,19 +11,19 @@ public class StoreCollidedObjects : MonoBehaviour
 
     void OnTriggerEnter(Collider collider_)
     {
-        PlayerStateManager SCO = collider_.GetComponent<PlayerStateManager>();
-        if (SCO != null)
+        PlayerStateManager stateManager_ = collider_.GetComponent<PlayerStateManager>();
+        if (stateManager_ != null)
         {
             //iterate through collided players to see if incoming player hasn't been added
             foreach (CollidedPlayer player_ in CollidedPlayers)
             {
-                if(SCO.GetPlayerNumber() == player_.PlayerNumber)
+                if(stateManager_.GetPlayerNumber() == player_.PlayerNumber)
                 {
                     return;
                 }
             }
             //if we make it to here then we know we need to add this player to the list
-            CollidedPlayers.Add(new CollidedPlayer(SCO.GetPlayerNumber(), (SCO.rigidbody)));
+            CollidedPlayers.Add(new CollidedPlayer(stateManager_.GetPlayerNumber(), (stateManager_.rigidbody)));
         }        
     } 
     

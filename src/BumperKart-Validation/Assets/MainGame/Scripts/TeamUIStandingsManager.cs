@@ -211,11 +211,11 @@ public class TeamUIStandingsManager : MonoBehaviour
         float vert = 0;
         if (!FindTies())
         {
-            PlayerScoreInfo[] sortedplayers = TeamDeathMatch_ScoreManager_.GetUnsortedPlayers();
+            PlayerScoreInfo[] players = TeamDeathMatch_ScoreManager_.GetUnsortedPlayers();
 
-            for (int i = sortedplayers.Length - 1; i >= 0; --i)
+            for (int i = players.Length - 1; i >= 0; --i)
             {
-                switch (sortedplayers[i].Standing)
+                switch (players[i].Standing)
                 {
                     case 1:
                         vert = SecondPlaceVertical;
@@ -242,7 +242,7 @@ public class TeamUIStandingsManager : MonoBehaviour
         }
         else if (FindTies())
         {
-            PlayerScoreInfo[] sortedplayers = TeamDeathMatch_ScoreManager_.GetUnsortedPlayers();
+            PlayerScoreInfo[] players = TeamDeathMatch_ScoreManager_.GetUnsortedPlayers();
 
             /*
              * Breaks: 
@@ -255,7 +255,7 @@ public class TeamUIStandingsManager : MonoBehaviour
             if (TieSituation == TeamUIStandingsManager.TieState.AllTied)
             {
                 vert = VerticalCenter;
-                for (int i = 0; i < sortedplayers.Length; ++i)
+                for (int i = 0; i < players.Length; ++i)
                 {
                     horiz = FlushLeftSplit - IconWidth + (IconWidth * i);
                     CurrentStandingsIcons[i] = NeutralPlayerStandingIcons[i];
