@@ -110,15 +110,13 @@ public class PlayerInput : MonoBehaviour {
         JS_THRESHOLD_ = 0.3f;
         TRIGGER_THRESHOLD_ = 0.3f;
 
-        List<bool> TriggerInputPrevious_ = new List<bool>();
-        TriggerInputPrevious_.Add(false);
-        TriggerInputPrevious_.Add(false);
-        TriggerInputPrevious = TriggerInputPrevious_;
+        TriggerInputPrevious = new List<bool>();
+        TriggerInputPrevious.Add(false);
+        TriggerInputPrevious.Add(false);
 
-        TriggerInputPrevious_ = new List<bool>();
-        TriggerInputPrevious_.Add(false);
-        TriggerInputPrevious_.Add(false);
-        TriggerInputCurrent = TriggerInputPrevious_;
+        TriggerInputCurrent = new List<bool>();
+        TriggerInputCurrent.Add(false);
+        TriggerInputCurrent.Add(false);
     }
 
     // Use this for initialization

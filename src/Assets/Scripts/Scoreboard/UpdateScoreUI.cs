@@ -7,18 +7,12 @@ public class UpdateScoreUI : MonoBehaviour {
 
         GameObject scoreBox = GameObject.Find("StandingsText");
 
-        string st;
-
-        Transform transform;
-
         RoundManager roundManager = GameObject.FindGameObjectWithTag("RoundManager").GetComponent<RoundManager>();
 
         if (roundManager.GetCurrentRound() == 1) return;
 
         for(int i = 1; i <= 4; i++ ) {
-            st = "Score_Player" + i;
-            transform = scoreBox.transform.FindChild(st);
-            transform.GetComponent<TextMesh>().text = roundManager.GetScore(i).ToString();
+            scoreBox.transform.FindChild("Score_Player" + i).GetComponent<TextMesh>().text = roundManager.GetScore(i).ToString();
         }
 	
 	}

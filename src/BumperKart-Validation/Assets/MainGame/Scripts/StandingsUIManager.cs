@@ -68,7 +68,7 @@ public class StandingsUIManager : MonoBehaviour
         BottomTieWithTwoPlayers, BottomTieWithThreePlayers, AllTied
     };
 
-    private StandingsUIManager.TieState TieSituation;
+    private TieState TieSituation;
     private bool Initialized;
     
     // Use this for initialization

@@ -22,7 +22,7 @@ public class TeamDeathMatch_ScoreManager : ScoreManager
         BlueTeamScore = Constants.MustFindChild(ScoreCanvas.transform, "BlueScore").GetComponent<Text>();
         RedTeamScore = Constants.MustFindChild(ScoreCanvas.transform, "RedScore").GetComponent<Text>();
 
-        RedTeamScore.text = BlueTeamScore.text = ((int)0).ToString();
+        RedTeamScore.text = BlueTeamScore.text = 0.ToString();
         #endregion
     }
 

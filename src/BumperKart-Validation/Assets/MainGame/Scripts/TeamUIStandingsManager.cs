@@ -59,7 +59,7 @@ public class TeamUIStandingsManager : MonoBehaviour
         AllTied
     };
 
-    private TeamUIStandingsManager.TieState TieSituation;
+    private TieState TieSituation;
     private bool Initialized;
     private LevelStats LevelStats_;
     private TeamDeathMatch_ScoreManager TeamDeathMatch_ScoreManager_;
@@ -146,7 +146,7 @@ public class TeamUIStandingsManager : MonoBehaviour
         RankingsUIOffset = false;
 
         // The tie state starts as AllTied for rankings (not a huge deal since it'll be exactly the same).
-        TieSituation = TeamUIStandingsManager.TieState.AllTied;
+        TieSituation = TieState.AllTied;
 
         //orient all icons centered above the middle
         for (int i = 0; i < LevelStats_.NumberOfPlayers; ++i)
@@ -163,7 +163,7 @@ public class TeamUIStandingsManager : MonoBehaviour
     
     private void ConnectToEvents()
     {
-        ScoreManager.OnEndGame += new ScoreManager.StartEndGameAction(this.DisableGUI);
+        ScoreManager.OnEndGame += DisableGUI;
     }
 
     public void DisableGUI(int winnernumber)
@@ -172,7 +172,7 @@ public class TeamUIStandingsManager : MonoBehaviour
     }
     void OnDestroy()
     {
-        ScoreManager.OnEndGame -= new ScoreManager.StartEndGameAction(this.DisableGUI);
+        ScoreManager.OnEndGame -= DisableGUI;
     }
   
     // Update is called once per frame
@@ -252,7 +252,7 @@ public class TeamUIStandingsManager : MonoBehaviour
              * 0 1 2 3      -- Ties: 0 1 2 3.
              */
 
-            if (TieSituation == TeamUIStandingsManager.TieState.AllTied)
+            if (TieSituation == TieState.AllTied)
             {
                 vert = VerticalCenter;
                 for (int i = 0; i < players.Length; ++i)
