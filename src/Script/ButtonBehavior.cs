@@ -219,22 +219,7 @@ public class ButtonBehavior : MonoBehaviour {
 		targetPosition = originalPosition;
 		
 		if (selected) {
-			targetScale = originalScale + new Vector3(0.12f, 0.02f, 0.0f);
-			
-			switch (feedbackDirection) {
-			case EscapeDirections.Right:
-				targetPosition = originalPosition + new Vector3(3.0f, 0.0f, 0.0f);
-				break;
-			case EscapeDirections.Left:
-				targetPosition = originalPosition + new Vector3(-3.0f, 0.0f, 0.0f);
-				break;
-			case EscapeDirections.Up:
-				targetPosition = originalPosition + new Vector3(0.0f, 0.2f, 0.0f);
-				break;
-			case EscapeDirections.Down:
-				targetPosition = originalPosition + new Vector3(0.0f, -.2f, 0.0f);
-				break;
-			}
+			Feedback(indexReference);
 		}
 	}
 	
